@@ -76,8 +76,8 @@ public abstract class CycleThroughThings<T> : MonoBehaviour {
     {
         if (thingsToCycleThrough == null || thingsToCycleThrough.Count == 0) {
             Debug.LogWarning("no things set. Expect errors. Maybe your resource folder path is wrong?");
+            return default;
         }
-        // Throws on an empty or null list; the warning above only logs first.
         T thingToGet = thingsToCycleThrough[indexOfThingToGet];
         return thingToGet;
     }

@@ -58,8 +58,9 @@ public class PlayerPin : MonoBehaviour, IPointerDownHandler
             if (finger.phase == TouchPhase.Ended || finger.phase == TouchPhase.Canceled) {
                 return true;
             }
+            return false;
         }
-        return false;
+        return true;
     }
 
     void GetDragged()
