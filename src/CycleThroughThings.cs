@@ -78,7 +78,6 @@ public abstract class CycleThroughThings<T> : MonoBehaviour {
             Debug.LogWarning("no things set. Expect errors. Maybe your resource folder path is wrong?");
             return default;
         }
-        T thingToGet = thingsToCycleThrough[indexOfThingToGet];
-        return thingToGet;
+        return thingsToCycleThrough[indexOfThingToGet];
     }
 }
